@@ -1,0 +1,20 @@
+using UnityEngine;
+using Xunit;
+
+// The stand-ins keep the scene in statics, so the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Each test starts from a cleared scene, with the constants the menu sets at their first values.
+/// </summary>
+public abstract class SceneTest {
+
+	protected SceneTest() {
+		Host.Clear();
+		MyGameConstants.sceneToLoad = 0;
+		MyGameConstants.currentLevel = 0;
+		MyGameConstants.takeToWeaponSelection = 0;
+		MyGameConstants.isJoystick = false;
+		MyGameConstants.shouldSkip = false;
+	}
+}
