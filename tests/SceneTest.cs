@@ -17,4 +17,13 @@ public abstract class SceneTest {
 		MyGameConstants.isJoystick = false;
 		MyGameConstants.shouldSkip = false;
 	}
+
+	/// <summary>
+	/// The gameplay scene after its first frame, which runs every Awake and Start.
+	/// </summary>
+	protected static GameplayScene Started() {
+		GameplayScene scene = new GameplayScene();
+		Host.Step();
+		return scene;
+	}
 }
