@@ -122,13 +122,18 @@ public class GameplayScene {
 	}
 
 	public static T Add<T>(string name, Transform parent) where T : Component, new() {
-		return Hidden(name, parent, true).AddComponent<T>();
+		return Child(name, parent).AddComponent<T>();
 	}
 
-	static GameObject Hidden(string name, Transform parent, bool active = false) {
+	static GameObject Hidden(string name, Transform parent) {
+		GameObject gameObject = Child(name, parent);
+		gameObject.SetActive(false);
+		return gameObject;
+	}
+
+	static GameObject Child(string name, Transform parent) {
 		GameObject gameObject = new GameObject(name);
 		gameObject.transform.SetParent(parent);
-		gameObject.SetActive(active);
 		return gameObject;
 	}
 }
