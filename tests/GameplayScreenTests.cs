@@ -19,8 +19,11 @@ public class GameplayScreenTests : SceneTest {
 	public void ObjectiveIsTypedOnceThenOkStartsTheLevel() {
 		MyGameConstants.currentLevel = 2;
 		GameplayScene scene = Started();
+		scene.ui.playCutSceneSound();
+		Assert.True(scene.sound.cutScene1Music.isPlaying);
 		scene.ui.showObjectiveDialogue();
 		scene.ui.objDialogue();
+		Assert.False(scene.sound.cutScene1Music.isPlaying);
 		Host.Run(1.4f);
 		Assert.False(scene.ui.ObjectiveDialogue.activeSelf);
 		Host.Run(0.2f);
