@@ -121,6 +121,13 @@ public class GameplayScene {
 		crossHair.fpsPlayer = player;
 	}
 
+	/// <summary>
+	/// The names of the on-screen controls shown now, in their order.
+	/// </summary>
+	public string[] ShownControls() {
+		return ui.controls.Where(c => c.activeSelf).Select(c => c.name).ToArray();
+	}
+
 	public static T Add<T>(string name, Transform parent) where T : Component, new() {
 		return Child(name, parent).AddComponent<T>();
 	}

@@ -1,7 +1,6 @@
 // Starts the gameplay scene as the engine and the menu would, for the level given as the first argument
 // (0 when none): prints the level's objective as it is typed, then taps OK and prints what that opened.
 using System;
-using System.Linq;
 using UnityEngine;
 
 public static class Program {
@@ -29,7 +28,7 @@ public static class Program {
 		if (scene.ui.controlsSelection.activeSelf)
 			Console.WriteLine("OK opened the controls-selection dialog");
 		else
-			Console.WriteLine("OK showed the controls: " + string.Join(", ", scene.ui.controls.Where(c => c.activeSelf).Select(c => c.name)));
+			Console.WriteLine("OK showed the controls: " + string.Join(", ", scene.ShownControls()));
 		Console.WriteLine("Criminals: " + scene.ui.criminalCount.text);
 	}
 }

@@ -32,6 +32,11 @@ namespace UnityEngine {
 			all.Add(this);
 		}
 
+		// Components of type T on the objects active in the hierarchy, in creation order.
+		internal static List<T> Active<T>() {
+			return all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<T>()).ToList();
+		}
+
 		public GameObject gameObject { get { return this; } }
 		public bool activeSelf { get { return active; } }
 		public bool activeInHierarchy { get { return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
@@ -190,15 +195,15 @@ namespace UnityEngine {
 			frame++;
 			Time.deltaTime = Time.smoothDeltaTime = seconds * Time.timeScale;
 			now += Time.deltaTime;
-			foreach (MonoBehaviour script in Scripts().Where(s => !s.awoken)) {
+			foreach (MonoBehaviour script in GameObject.Active<MonoBehaviour>().Where(s => !s.awoken)) {
 				script.awoken = true;
 				script.Call("Awake", null);
 			}
-			foreach (MonoBehaviour script in Scripts().Where(s => s.enabled && !s.started)) {
+			foreach (MonoBehaviour script in GameObject.Active<MonoBehaviour>().Where(s => s.enabled && !s.started)) {
 				script.started = true;
 				script.Call("Start", null);
 			}
-			foreach (MonoBehaviour script in Scripts().Where(s => s.enabled && s.started))
+			foreach (MonoBehaviour script in GameObject.Active<MonoBehaviour>().Where(s => s.enabled && s.started))
 				script.Call("Update", null);
 			foreach (Invocation due in invokes.Where(i => i.time <= now).OrderBy(i => i.time).ToList()) {
 				invokes.Remove(due);
@@ -238,10 +243,6 @@ namespace UnityEngine {
 			Application.loading = null;
 			Application.openedURL = null;
 			Handheld.moviePlayed = null;
-		}
-
-		static List<MonoBehaviour> Scripts() {
-			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 		}
 	}
 
@@ -324,10 +325,7 @@ namespace UnityEngine {
 		/// The first enabled camera tagged "MainCamera".
 		/// </summary>
 		public static Camera main {
-			get {
-				return GameObject.all.Where(g => g.activeInHierarchy && g.tag == "MainCamera")
-					.Select(g => g.GetComponent<Camera>()).FirstOrDefault(c => c != null && c.enabled);
-			}
+			get { return GameObject.Active<Camera>().FirstOrDefault(c => c.enabled && c.tag == "MainCamera"); }
 		}
 
 		/// <summary>
@@ -363,7 +361,7 @@ namespace UnityEngine {
 		public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance) {
 			Vector3 dir = direction.normalized;
 			List<RaycastHit> hits = new List<RaycastHit>();
-			foreach (Collider collider in GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>())) {
+			foreach (Collider collider in GameObject.Active<Collider>()) {
 				if (!collider.enabled)
 					continue;
 				Vector3 min = collider.transform.position - collider.size * 0.5f;

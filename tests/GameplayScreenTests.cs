@@ -7,14 +7,6 @@ using Xunit;
 
 public class GameplayScreenTests : SceneTest {
 
-	static string[] Shown(GameplayScene scene) {
-		return scene.ui.controls.Where(c => c.activeSelf).Select(c => c.name).ToArray();
-	}
-
-	static int Played(GameplayScene scene, string clip) {
-		return scene.sound.fxSource.shots.Count(s => s.clip.name == clip);
-	}
-
 	[Fact]
 	public void ObjectiveIsTypedOnceThenOkStartsTheLevel() {
 		MyGameConstants.currentLevel = 2;
@@ -28,7 +20,7 @@ public class GameplayScreenTests : SceneTest {
 		Assert.False(scene.ui.ObjectiveDialogue.activeSelf);
 		Host.Run(0.2f);
 		Assert.True(scene.ui.ObjectiveDialogue.activeSelf);
-		Assert.Empty(Shown(scene));
+		Assert.Empty(scene.ShownControls());
 		Host.Run(0.95f);
 		Assert.Equal("L", scene.ui.objText.text);
 		Assert.Equal(1f, Time.timeScale);
@@ -45,7 +37,7 @@ public class GameplayScreenTests : SceneTest {
 		Assert.False(scene.ui.ObjectiveDialogue.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(scene.ui.startTimer);
-		Assert.Contains("Fire", Shown(scene));
+		Assert.Contains("Fire", scene.ShownControls());
 	}
 
 	[Fact]
@@ -63,7 +55,7 @@ public class GameplayScreenTests : SceneTest {
 
 		scene.ui.okButtonClicked();
 		Assert.True(scene.ui.controlsSelection.activeSelf);
-		Assert.Empty(Shown(scene));
+		Assert.Empty(scene.ShownControls());
 	}
 
 	[Fact]
@@ -71,10 +63,10 @@ public class GameplayScreenTests : SceneTest {
 		PlayerPrefs.SetInt(MyPlayerPrefs.noReload, 1);
 		GameplayScene scene = Started();
 		scene.ui.showControls();
-		Assert.Equal(new[] { "Fire", "Zoom", "Control 4", "Control 5", "Control 6", "Control 8", "Walk", "Run", "Health Pack" }, Shown(scene));
+		Assert.Equal(new[] { "Fire", "Zoom", "Control 4", "Control 5", "Control 6", "Control 8", "Walk", "Run", "Health Pack" }, scene.ShownControls());
 		MyGameConstants.isJoystick = true;
 		scene.ui.showControls();
-		Assert.Equal(new[] { "Joystick", "Fire", "Zoom", "Control 4", "Control 5", "Control 6", "Control 8", "Health Pack" }, Shown(scene));
+		Assert.Equal(new[] { "Joystick", "Fire", "Zoom", "Control 4", "Control 5", "Control 6", "Control 8", "Health Pack" }, scene.ShownControls());
 
 		scene.ui.timerControls();
 		Assert.False(scene.ui.controls[4].activeSelf);
@@ -86,7 +78,7 @@ public class GameplayScreenTests : SceneTest {
 		scene.input.fireNow();
 		scene.input.joystickValue.joystickUp = false;
 		scene.ui.hideControls();
-		Assert.Empty(Shown(scene));
+		Assert.Empty(scene.ShownControls());
 		Assert.False(scene.input.fireHold);
 		Assert.True(scene.input.joystickValue.joystickUp);
 
@@ -94,8 +86,8 @@ public class GameplayScreenTests : SceneTest {
 		PlayerPrefs.SetInt(MyPlayerPrefs.gun3, 1);
 		scene = Started();
 		scene.ui.showControls();
-		Assert.Contains("Reload", Shown(scene));
-		Assert.Contains("Switch Weapon", Shown(scene));
+		Assert.Contains("Reload", scene.ShownControls());
+		Assert.Contains("Switch Weapon", scene.ShownControls());
 	}
 
 	[Fact]
@@ -105,7 +97,7 @@ public class GameplayScreenTests : SceneTest {
 		scene.ui.showControls();
 		scene.ui.showPauseDialogue();
 		Assert.False(scene.sound.gpMusic.isPlaying);
-		Assert.Empty(Shown(scene));
+		Assert.Empty(scene.ShownControls());
 		Assert.True(scene.ui.PauseDialogue.activeSelf);
 		Assert.Contains("Ad placement 3: no ad shown", Debug.lines);
 		Assert.Equal(0.00001f, Time.timeScale);
@@ -119,7 +111,7 @@ public class GameplayScreenTests : SceneTest {
 		}
 		Assert.Equal(new[] { "3", "2", "1" }, texts);
 		Assert.False(scene.ui.resumeTextParent.activeSelf);
-		Assert.Contains("Fire", Shown(scene));
+		Assert.Contains("Fire", scene.ShownControls());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.True(scene.sound.gpMusic.isPlaying);
 	}

@@ -55,7 +55,7 @@ public class LevelTests : SceneTest {
 		Assert.True(scene.gameHandler.isLevelFailed);
 		Assert.Equal("You were supposed to rescue hostage in given time", scene.ui.levelFailText.text);
 		Host.Run(2);
-		Assert.Equal(1, scene.sound.fxSource.shots.Count(s => s.clip.name == "LevelFail"));
+		Assert.Equal(1, Played(scene, "LevelFail"));
 
 		Host.Clear();
 		MyGameConstants.currentLevel = 5;

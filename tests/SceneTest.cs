@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -25,5 +26,12 @@ public abstract class SceneTest {
 		GameplayScene scene = new GameplayScene();
 		Host.Step();
 		return scene;
+	}
+
+	/// <summary>
+	/// How many times the effects source played the named clip.
+	/// </summary>
+	protected static int Played(GameplayScene scene, string clip) {
+		return scene.sound.fxSource.shots.Count(s => s.clip.name == clip);
 	}
 }

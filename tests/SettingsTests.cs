@@ -116,7 +116,7 @@ public class SettingsTests : SceneTest {
 		tutorial.gameObject.SetActive(true);
 		Host.Step();
 		Assert.True(tutorial.tutorialBar.activeSelf);
-		Assert.DoesNotContain(scene.ui.controls, c => c.activeSelf);
+		Assert.Empty(scene.ShownControls());
 
 		List<string> hints = new List<string>();
 		string last = "";
@@ -130,7 +130,7 @@ public class SettingsTests : SceneTest {
 		}
 		hints.Add(last);
 		Assert.Equal(new[] { "Press to Move Around", "Tap to Shoot", "Press to Reload Bullets", "Tap to Zoom ", "Swipe for Rotation" }, hints);
-		Assert.Equal(hints.Sum(h => h.Length), scene.sound.fxSource.shots.Count(s => s.clip.name == "LetterTyping"));
+		Assert.Equal(hints.Sum(h => h.Length), Played(scene, "LetterTyping"));
 		foreach (GameObject button in new[] { tutorial.runButton, tutorial.walkButton, tutorial.fireButton, tutorial.reloadButton, tutorial.zoomButton })
 			Assert.Single(button.GetComponent<Animation>().played);
 		Assert.True(walkAndRunShown);
