@@ -136,6 +136,10 @@ public class uiHandler : MonoBehaviour {
         else {
             controls[0].SetActive(false);
         }
+
+        if (timerImage.activeSelf) {
+            controls[4].SetActive(false);
+        }
     }
 
     public void hideControls() {
@@ -173,10 +177,11 @@ public class uiHandler : MonoBehaviour {
     }
 
     /// <summary>
-    /// Freezes play three seconds after an end screen opens, unless a button was pressed first;
-    /// then it only clears the flag for the next use.
+    /// Freezes play three seconds after an end screen opens, unless a button was pressed since it
+    /// opened; then it only clears the flag for the next use.
     /// </summary>
     IEnumerator timeScale() {
+        buttonPressed = false;
         yield return new WaitForSeconds(3f);
         if (!buttonPressed) {
             Time.timeScale = 0.00001f;

@@ -122,6 +122,7 @@ public class GameplayScreenTests : SceneTest {
 		PlayerPrefs.SetInt(MyPlayerPrefs.levelsUnlocked, 4);
 		PlayerPrefs.SetInt(MyPlayerPrefs.coins, 1000);
 		GameplayScene scene = Started();
+		scene.ui.okButtonClicked();
 		scene.ui.showLevelCompleteDialogue();
 		Assert.Equal(5, PlayerPrefs.GetInt(MyPlayerPrefs.levelsUnlocked));
 		Assert.Equal(1150, PlayerPrefs.GetInt(MyPlayerPrefs.coins));
