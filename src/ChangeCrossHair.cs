@@ -26,11 +26,11 @@ public class ChangeCrossHair : MonoBehaviour {
 	void Update () {
 
 		//CHECK ONLY IN CENTER POINT OF SCREEN
-		Vector2 viewportPoint=new Vector3(Screen.width/2, Screen.height/2,0);
-		var ray=myCamera.ScreenToWorldPoint(viewportPoint);
+		Vector3 screenCentre=new Vector3(Screen.width/2, Screen.height/2,0);
+		var rayOrigin=myCamera.ScreenToWorldPoint(screenCentre);
 		// Sorted nearest first, so the closest matching hit decides the result.
 		var hits = Physics
-					.RaycastAll(ray, transform.forward, DetectorLength)
+					.RaycastAll(rayOrigin, transform.forward, DetectorLength)
 					.OrderBy(h=>h.distance)
 					.ToArray();
 
