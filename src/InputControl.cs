@@ -662,30 +662,30 @@ public class InputControl : MonoBehaviour
     /// Leaves exactly one of the four select flags true; a value outside 1 to 4 changes none of
     /// them.
     /// </summary>
-    void get_weapon(int temp)
+    void get_weapon(int slot)
     {
-        if(temp == 1)
+        if(slot == 1)
         {
             selectWeap1Press = true;
             selectWeap2Press = false;
             selectWeap3Press = false;
             selectWeap4Press = false;
         }
-        else if(temp == 2)
+        else if(slot == 2)
         {
             selectWeap1Press = false;
             selectWeap2Press = true;
             selectWeap3Press = false;
             selectWeap4Press = false;
         }
-        else if(temp == 3)
+        else if(slot == 3)
         {
             selectWeap1Press = false;
             selectWeap2Press = false;
             selectWeap3Press = true;
             selectWeap4Press = false;
         }
-        else if(temp == 4)
+        else if(slot == 4)
         {
             selectWeap1Press = false;
             selectWeap2Press = false;
@@ -734,7 +734,6 @@ public class InputControl : MonoBehaviour
         // The 0.25 and 4 cancel, so this is input times its absolute value, keeping the sign and
         // making small tilts finer. Times smoothDeltaTime * 60 scales it to a 60 fps frame: input
         // 0.5 at 60 fps gives about 0.25, and input -1 gives about -1.
-        float res = 0.25f * input * (Mathf.Abs(input) * 4) * Time.smoothDeltaTime * 60;
-        return res;
+        return 0.25f * input * (Mathf.Abs(input) * 4) * Time.smoothDeltaTime * 60;
     }
 }
